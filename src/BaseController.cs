@@ -12,7 +12,7 @@ public class BaseController : MonoBehaviour
     void Update()
     {
 
-        if (GameManager.gameState != GameState.playing)
+        if (GameManager.gameState != GameState.Go)
             return;
 
         //Check Tap Position
@@ -44,7 +44,7 @@ public class BaseController : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D col)
     {
         //Check collider with attack
-        if (GameManager.gameState != GameState.playing)
+        if (GameManager.gameState != GameState.Go)
             return;
 
         // Any trigger other than a guard reaching the base ends the round.

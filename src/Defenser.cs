@@ -53,7 +53,7 @@ public class Defenser : MonoBehaviour
         currentColor = "Black";
         sr.color = colorBlack;
 
-        if (ScoreManager.Instance.currentScene == UnityScene.MainScene)
+        if (ScoreManager.Instance.currentScene == CurrentScene.normal)
         {
             // Holds the spawner's own list, so removals below also update what that spawner
             // tracks.
@@ -72,7 +72,7 @@ public class Defenser : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D col)
     {//collinsion with attack
-        if (GameManager.gameState != GameState.playing)
+        if (GameManager.gameState != GameState.Go)
             return;
 
         if (col.tag != "Defenser")

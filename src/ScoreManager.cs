@@ -242,6 +242,9 @@ public class ScoreManager : MonoBehaviour
         GameManager.Instance.watchAD = true;
         // Rounds up again: 11 coins become ceil(16.5) = 17. The count continues from the current
         // moneyCount.
+        // The bonus coins are saved at once, as SetResultMoney saves the award.
+        PlayerPrefs.SetFloat("Money", PlayerPrefs.GetFloat("Money", 0) - moneyGet + Mathf.Ceil(moneyGet * 1.5f));
+        PlayerPrefs.Save();
         moneyGet = Mathf.Ceil(moneyGet * 1.5f);
         GetMoneyEffect();
     }

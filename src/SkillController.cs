@@ -281,7 +281,7 @@ public class SkillController : MonoBehaviour
         {
             for (int i = colorBlackSkill.colorBlack;i > 0;i--)
             {
-                defensers[i].SendMessage("SetColorBlack");
+                defensers[i - 1].SendMessage("SetColorBlack");
             }
         }
     }

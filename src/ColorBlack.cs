@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// One level of the ColorBlack upgrade. How many guards the skill turns black.
+/// </summary>
+public class ColorBlack : SkillData
+{
+    public int colorBlack;
+}

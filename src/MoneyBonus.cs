@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// One level of the MoneyBonus upgrade. Coin multiplier of the result.
+/// </summary>
+public class MoneyBonus : SkillData
+{
+    public float moneyBonus;
+}

@@ -1,0 +1,10 @@
+// Stand-in for Google Mobile Ads' AdFailedToLoadEventArgs (GoogleMobileAds.Api).
+using System;
+
+namespace GoogleMobileAds.Api
+{
+    public class AdFailedToLoadEventArgs : EventArgs
+    {
+        public string Message { get; set; }
+    }
+}

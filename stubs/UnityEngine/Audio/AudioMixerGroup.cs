@@ -1,0 +1,7 @@
+// Stand-in for Unity's AudioMixerGroup.
+namespace UnityEngine.Audio
+{
+    public class AudioMixerGroup : Object
+    {
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for Unity's ILocalUser.
+using System;
+
+namespace UnityEngine.SocialPlatforms
+{
+    public interface ILocalUser
+    {
+        bool authenticated { get; }
+
+        void Authenticate(Action<bool> callback);
+    }
+}
