@@ -220,6 +220,8 @@ public static class Scenes
         foreach (GameObject hidden in new[] { menuResult, menuPause, pauseSetting, gameManager.continueBtn,
             gameUIManager.restartWarning, gameUIManager.homeWarning, gameManager.DefenseGroupAD })
             hidden.SetActive(false);
+        // The first-play tips belong to Normal.
+        tipGroup.SetActive(mode == CurrentScene.normal);
     }
 
     static GameObject Camera()
