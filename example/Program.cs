@@ -65,7 +65,7 @@ public static class Program
     /// Does what a button, toggle or slider does: calls the public method of the component, on the
     /// named active object, that has one, with its argument read as the parameter's type.
     /// </summary>
-    public static void Call(string objectName, string methodName, string argument)
+    static void Call(string objectName, string methodName, string argument)
     {
         GameObject target = GameObject.Find(objectName);
         if (target == null)

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// One level of the BulletTime upgrade. Seconds that time takes to come back from slow motion.
 /// </summary>

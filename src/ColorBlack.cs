@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// One level of the ColorBlack upgrade. How many guards the skill turns black.
 /// </summary>

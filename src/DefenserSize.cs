@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// One level of the DefenserSize upgrade. Scale of one guard.
 /// </summary>

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// One level of the EnergyRequest upgrade. Energy that one use of a skill spends.
 /// </summary>

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// One level of the Explosion upgrade. Radius around the base that the explosion clears.
 /// </summary>

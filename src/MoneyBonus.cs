@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// One level of the MoneyBonus upgrade. Coin multiplier of the result.
 /// </summary>

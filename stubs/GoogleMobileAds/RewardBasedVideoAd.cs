@@ -12,7 +12,10 @@ namespace GoogleMobileAds.Api
         bool loaded;
 
         public event EventHandler<EventArgs> OnAdLoaded;
+        // Loads here always succeed, so this is never raised.
+#pragma warning disable 67
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+#pragma warning restore 67
         public event EventHandler<Reward> OnAdRewarded;
         public event EventHandler<EventArgs> OnAdClosed;
 

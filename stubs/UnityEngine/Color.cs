@@ -1,6 +1,4 @@
 // Stand-in for Unity's Color.
-using System.Globalization;
-
 namespace UnityEngine
 {
     public struct Color
@@ -21,11 +19,6 @@ namespace UnityEngine
         public static Color green
         {
             get { return new Color(0f, 1f, 0f); }
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
         }
     }
 }

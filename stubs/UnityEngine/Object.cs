@@ -39,11 +39,6 @@ namespace UnityEngine
             return id;
         }
 
-        public override string ToString()
-        {
-            return name + " (" + GetType().Name + ")";
-        }
-
         public static T FindObjectOfType<T>() where T : Object
         {
             return FindObjectsOfType<T>(false).FirstOrDefault();

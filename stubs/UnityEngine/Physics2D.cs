@@ -11,15 +11,10 @@ namespace UnityEngine
         static readonly HashSet<long> ignoredLayers = new HashSet<long>();
         static HashSet<long> contacts = new HashSet<long>();
 
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        public static void IgnoreLayerCollision(int layer1, int layer2)
         {
-            foreach (long key in new long[] { layer1 * 32L + layer2, layer2 * 32L + layer1 })
-            {
-                if (ignore)
-                    ignoredLayers.Add(key);
-                else
-                    ignoredLayers.Remove(key);
-            }
+            ignoredLayers.Add(layer1 * 32L + layer2);
+            ignoredLayers.Add(layer2 * 32L + layer1);
         }
 
         public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask)
