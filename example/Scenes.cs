@@ -46,6 +46,9 @@ public static class Scenes
         GameObject upgradeMenuTips = Make("upgradeMenuTips", mainUI.transform);
         GameObject upgradeTips = Make("upgradeTips", baseUpgrade.transform);
         GameObject upgradeTips2 = Make("upgradeTips2", skillUpgrade.transform);
+        // The upgrade tips start hidden; FirstPlayManager shows them for the first two plays.
+        foreach (GameObject tips in new[] { upgradeMenuTips, upgradeTips, upgradeTips2 })
+            tips.SetActive(false);
 
         SkillManager skillManager = Add<SkillManager>("SkillManager");
         Load(skillManager, "Upgrades.json");
@@ -157,12 +160,15 @@ public static class Scenes
         skillController.attackDestoryEffect = effect;
         skillController.defensers = defensers;
         skillController.defensersAD = defensersAD;
-        skillController.energyCircle = Add<Image>("energyCircle", gameUI.transform).gameObject;
+        // The energy circle and the skill buttons start empty, as a round starts with no energy.
+        Image energyCircle = Add<Image>("energyCircle", gameUI.transform);
+        energyCircle.fillAmount = 0f;
+        skillController.energyCircle = energyCircle.gameObject;
         skillController.energyFull = lastingEffect;
         foreach (string name in new[] { "btnExposion", "btnBulletTime", "btnColorBlack" })
         {
             Button button = Add<Button>(name, gameUI.transform);
-            button.gameObject.AddComponent<Image>();
+            button.gameObject.AddComponent<Image>().fillAmount = 0f;
             SkillUIEffect buttonEffect = button.gameObject.AddComponent<SkillUIEffect>();
             buttonEffect.gameBase = gameBase;
             buttonEffect.explosionEffect = name == "btnExposion" ? blast : effect;

@@ -36,8 +36,8 @@ public class AdManager : MonoBehaviour
     private string rewardAD = string.Empty;
     public void Start()
     {
-        // The rewarded video object is one shared SDK-wide instance, so handlers added here stay
-        // attached to that shared object.
+        // The rewarded video object is one shared SDK-wide instance, so the handlers added here
+        // are removed again in OnDestroy.
         rewardBasedVideo = RewardBasedVideoAd.Instance;
         RequestRewardBasedVideo();
         RequestBanner();
@@ -46,6 +46,13 @@ public class AdManager : MonoBehaviour
         rewardBasedVideo.OnAdFailedToLoad += HandleRewardBasedVideoFailedToLoad;
         rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
         rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
+    }
+    private void OnDestroy()
+    {
+        rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded;
+        rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+        rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+        rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
     }
     private void Awake()
     {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -9,9 +10,20 @@ public class ExplosionSkill : MonoBehaviour
 
     private AudioSource audioSource;
 
+    private List<Attack> attacksList;
+
     private void Start()
     {
         audioSource = GetComponent<AudioSource>();
+
+        if (ScoreManager.Instance.currentScene == CurrentScene.normal)
+        {
+            attacksList = NormalSpawn.Instance.attacksList;
+        }
+        else
+        {
+            attacksList = HardSpawn.Instance.attacksList;
+        }
     }
 
     private void OnTriggerEnter2D(Collider2D col)
@@ -45,7 +57,8 @@ public class ExplosionSkill : MonoBehaviour
             AudioManager.Instance.PlaySound("AttackDestory");
             EZCameraShake.CameraShaker.Instance.ShakeOnce(2.5f,1f,.2f,.4f);
 
-            // Shots are destroyed here without being taken out of the spawner's list.
+            // Taken out of the spawner's list before it is destroyed, as Defenser does.
+            attacksList.Remove(col.GetComponent<Attack>());
             Destroy(col.gameObject);
         }
     }

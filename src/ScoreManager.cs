@@ -188,8 +188,9 @@ public class ScoreManager : MonoBehaviour
         // Rounded up to whole coins: 7 points × 1.0 skill × 1.5 hard = 10.5, giving 11.
         moneyGet = Mathf.Ceil(getMoney * moneySkill * levelBonus);
         // The new total is saved before the count-up starts, so the coins are kept even if the
-        // animation never finishes.
-        PlayerPrefs.SetFloat("Money", moneyGet + playerMoney);
+        // animation never finishes. After a continue the count-up goes on from moneyCount, whose
+        // coins are already in playerMoney, so only the rest is added.
+        PlayerPrefs.SetFloat("Money", moneyGet - moneyCount + playerMoney);
         PlayerPrefs.Save();
 
         Invoke("GetMoneyEffect", 1.5f);

@@ -116,7 +116,8 @@ public class SkillController : MonoBehaviour
 
     private void Update()
     {
-        if (bulletMotion)
+        // A paused game (time scale 0) stays paused.
+        if (bulletMotion && Time.timeScale > 0f)
         {
             // Eases back to normal speed at 1/bulletTime per real second. With bulletTime 2,
             // timeScale rises from 0.05 to 1 in about 1.9 s. Unscaled delta is needed because the
@@ -259,6 +260,8 @@ public class SkillController : MonoBehaviour
         Time.fixedDeltaTime = Time.timeScale * .02f;
 
         bulletMotion = true;
+        // A new cast replaces the reset that an earlier one left pending.
+        CancelInvoke("ResetTime");
         // Invoke counts scaled time, so under slow motion this fires later in real time than
         // bulletTime seconds.
         Invoke("ResetTime", bulletTimeSkill.bulletTime);
@@ -279,7 +282,7 @@ public class SkillController : MonoBehaviour
 
         foreach (GameObject defenser in defensers)
         {
-            for (int i = colorBlackSkill.colorBlack;i > 0;i--)
+            for (int i = Mathf.Min(colorBlackSkill.colorBlack, defensers.Length);i > 0;i--)
             {
                 defensers[i - 1].SendMessage("SetColorBlack");
             }

@@ -169,6 +169,11 @@ public class MainMenuTests
         for (int i = 0; i < 5; i++)
             tips.AddFirstPlay();
         Assert.Equal(4, PlayerPrefs.GetInt("FirstPlay", 0));
+        Play.Load("Main");
+        tips = Play.Find<FirstPlayManager>();
+        Assert.True(tips.hardLevel.activeSelf);
+        Assert.False(tips.upgradeMenuTips.activeSelf);
+        Assert.False(tips.upgradeTips.activeSelf);
     }
 
     [Fact]

@@ -213,9 +213,14 @@ public class PlayTests
     public void RewardedVideoContinuesTheRoundOnce()
     {
         Play.Load("Normal");
+        Play.Find<SceneController>().ReloadScene();
+        Play.Wait(2 * Program.Frame);
         GameManager game = GameManager.Instance;
+        for (int i = 0; i < 7; i++)
+            ScoreManager.Instance.UpdateScore();
         game.GameOver();
-        Play.Wait(0.7f);
+        Play.Wait(3f);
+        Assert.Equal(7f, PlayerPrefs.GetFloat("Money", 0f));
         Assert.True(game.continueBtn.activeSelf);
 
         string ad = Play.Output(AdManager.Instance.OnTapvideo);
@@ -225,12 +230,17 @@ public class PlayTests
         Assert.True(game.DefenseGroupAD.activeSelf);
         Assert.False(game.menuResult.activeSelf);
         Assert.True(game.gameUI.activeSelf);
-        Assert.NotEmpty(NormalSpawn.Instance.attacksList);
+        Assert.Single(NormalSpawn.Instance.attacksList);
 
         Play.Wait(0.5f);
+        for (int i = 0; i < 7; i++)
+            ScoreManager.Instance.UpdateScore();
         game.GameOver();
-        Play.Wait(0.7f);
+        Play.Wait(3f);
         Assert.False(game.continueBtn.activeSelf);
+        Assert.Equal("014", Text("textMoney"));
+        Assert.Equal(14f, PlayerPrefs.GetFloat("Money", 0f));
+        Assert.Equal("014", Text("textPlayerMoney"));
         Assert.Contains("full-screen ad shown", Play.Output(AdManager.Instance.OnclickshowAd));
     }
 
@@ -260,6 +270,8 @@ public class PlayTests
         SkillController skills = SkillController.Instance;
         Assert.True(skills.btnExposion.gameObject.activeSelf);
         Assert.False(skills.btnBulletTime.gameObject.activeSelf);
+        foreach (Component shown in new Component[] { skills.energyCircle.transform, skills.btnExposion, skills.btnBulletTime, skills.btnColorBlack })
+            Assert.Equal(0f, shown.GetComponent<Image>().fillAmount);
 
         skills.UpdateEnergy(10);
         Assert.Equal(0.2f, skills.energyCircle.GetComponent<Image>().fillAmount, 3);
@@ -325,6 +337,7 @@ public class PlayTests
         Play.Wait(Program.Frame);
         Assert.True(near == null);
         Assert.True(blasted == null);
+        Assert.DoesNotContain(blasted, NormalSpawn.Instance.attacksList);
         Assert.True(far != null);
     }
 
@@ -343,6 +356,20 @@ public class PlayTests
         Assert.InRange(Time.timeScale, 0.4f, 0.6f);
         Play.Wait(1.5f);
         Assert.Equal(1f, Time.timeScale);
+
+        // A second cast before the first one's reset still eases all the way back.
+        skills.UpdateEnergy(30);
+        skills.BulletTime();
+        Play.Wait(4f);
+        Assert.Equal(1f, Time.timeScale);
+
+        // A pause during the ease-back holds time still.
+        skills.UpdateEnergy(30);
+        skills.BulletTime();
+        Play.Wait(0.5f);
+        GameUIManager.Instance.PauseGame(true);
+        Play.Wait(1f);
+        Assert.Equal(0f, Time.timeScale);
     }
 
     [Fact]
@@ -357,6 +384,16 @@ public class PlayTests
         skills.ColorBlack();
         Assert.Equal(0, SkillController.energy);
         foreach (GameObject guard in skills.defensers)
+            Assert.Equal(guard.GetComponent<Defenser>().colorBlack, guard.GetComponent<SpriteRenderer>().color);
+
+        // With a guard broken, the ones that stand still turn.
+        UnityEngine.Object.Destroy(skills.defensers[0]);
+        Play.Wait(Program.Frame);
+        foreach (GameObject guard in skills.defensers.Skip(1))
+            guard.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f);
+        skills.UpdateEnergy(20);
+        skills.ColorBlack();
+        foreach (GameObject guard in skills.defensers.Skip(1))
             Assert.Equal(guard.GetComponent<Defenser>().colorBlack, guard.GetComponent<SpriteRenderer>().color);
     }
 

@@ -1,6 +1,6 @@
 // Not part of Unity: the stand-in's frame loop, which the host drives in Unity's place. Each Step
 // runs Start, the 2D physics, Update, due Invokes and tweens, then the end of the frame: due
-// Destroys and a pending scene load.
+// Destroys, with their OnDestroy calls, and a pending scene load.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -107,14 +107,28 @@ namespace UnityEngine
                 go.transform.SetParent(null, false);
                 objects.Remove(go);
                 foreach (Component c in go.components)
+                {
+                    Destroyed(c);
                     c.destroyed = true;
+                }
             }
             else if (obj is Component)
             {
+                Destroyed((Component)obj);
                 ((Component)obj).gameObject.components.Remove((Component)obj);
             }
             obj.destroyed = true;
             invokes.RemoveAll(i => i.behaviour.destroyed);
+        }
+
+        /// <summary>
+        /// Calls OnDestroy, once, on a script that was awoken.
+        /// </summary>
+        static void Destroyed(Component c)
+        {
+            MonoBehaviour b = c as MonoBehaviour;
+            if (b != null && b.awoken && !b.destroyed)
+                Call(b, "OnDestroy");
         }
 
         /// <summary>

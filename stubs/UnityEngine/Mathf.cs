@@ -15,6 +15,11 @@ namespace UnityEngine
             return value < min ? min : value > max ? max : value;
         }
 
+        public static int Min(int a, int b)
+        {
+            return Math.Min(a, b);
+        }
+
         public static float Ceil(float f)
         {
             return (float)Math.Ceiling(f);

@@ -1,5 +1,5 @@
-// Stand-in for Unity's MonoBehaviour: a script whose Awake, Start, Update and OnTriggerEnter2D the
-// frame loop calls, with Invoke on scaled time.
+// Stand-in for Unity's MonoBehaviour: a script whose Awake, Start, Update, OnTriggerEnter2D and
+// OnDestroy the frame loop calls, with Invoke on scaled time.
 namespace UnityEngine
 {
     public class MonoBehaviour : Behaviour
