@@ -43,12 +43,10 @@ public static class Scenes
         GameObject menuUpgrade = Make("MenuUpgrade", canvas, -1500f);
         GameObject baseUpgrade = Make("BaseUpgrade", menuUpgrade.transform);
         GameObject skillUpgrade = Make("SkillUpgrade", menuUpgrade.transform, -1500f);
-        GameObject upgradeMenuTips = Make("upgradeMenuTips", mainUI.transform);
-        GameObject upgradeTips = Make("upgradeTips", baseUpgrade.transform);
-        GameObject upgradeTips2 = Make("upgradeTips2", skillUpgrade.transform);
         // The upgrade tips start hidden; FirstPlayManager shows them for the first two plays.
-        foreach (GameObject tips in new[] { upgradeMenuTips, upgradeTips, upgradeTips2 })
-            tips.SetActive(false);
+        GameObject upgradeMenuTips = Hidden(Make("upgradeMenuTips", mainUI.transform));
+        GameObject upgradeTips = Hidden(Make("upgradeTips", baseUpgrade.transform));
+        GameObject upgradeTips2 = Hidden(Make("upgradeTips2", skillUpgrade.transform));
 
         SkillManager skillManager = Add<SkillManager>("SkillManager");
         Load(skillManager, "Upgrades.json");

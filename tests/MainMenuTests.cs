@@ -147,30 +147,32 @@ public class MainMenuTests
     [Fact]
     public void FirstPlayTipsFollowTheCounter()
     {
-        Play.Load("Main");
-        FirstPlayManager tips = Play.Find<FirstPlayManager>();
+        FirstPlayManager Main()
+        {
+            Play.Load("Main");
+            return Play.Find<FirstPlayManager>();
+        }
+
+        FirstPlayManager tips = Main();
         Assert.False(tips.hardLevel.activeSelf);
         Assert.False(tips.challengeLevel.activeSelf);
         Assert.True(tips.upgradeTips.activeSelf);
 
         tips.AddFirstPlay();
-        Play.Load("Main");
-        tips = Play.Find<FirstPlayManager>();
+        tips = Main();
         Assert.True(tips.hardLevel.activeSelf);
         Assert.True(tips.challengeLevel.activeSelf);
         Assert.True(tips.upgradeMenuTips.activeSelf);
 
         tips.AddFirstPlay();
-        Play.Load("Main");
-        tips = Play.Find<FirstPlayManager>();
+        tips = Main();
         Assert.False(tips.upgradeMenuTips.activeSelf);
         Assert.False(tips.upgradeTips2.activeSelf);
 
         for (int i = 0; i < 5; i++)
             tips.AddFirstPlay();
         Assert.Equal(4, PlayerPrefs.GetInt("FirstPlay", 0));
-        Play.Load("Main");
-        tips = Play.Find<FirstPlayManager>();
+        tips = Main();
         Assert.True(tips.hardLevel.activeSelf);
         Assert.False(tips.upgradeMenuTips.activeSelf);
         Assert.False(tips.upgradeTips.activeSelf);
