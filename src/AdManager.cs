@@ -2,8 +2,8 @@ using UnityEngine;
 using System;
 using GoogleMobileAds.Api;
 /// <summary>
-/// Scene-wide access point for ads; the banner and full-screen ad are each requested once in Start,
-/// while the rewarded video is requested again after every close.
+/// Scene-wide access point for ads; the banner is requested once in Start, while the full-screen ad
+/// and the rewarded video are requested again after every close.
 /// </summary>
 public class AdManager : MonoBehaviour
 {
@@ -63,8 +63,17 @@ public class AdManager : MonoBehaviour
     private void RequestRegularAD()
     {
         AD = new InterstitialAd(regularAD);
+        AD.OnAdClosed += HandleRegularADClosed;
         AdRequest request = new AdRequest.Builder().Build();
         AD.LoadAd(request);
+    }
+
+    public void HandleRegularADClosed(object sender, EventArgs args)
+    {
+        // A full-screen ad plays only once, so when it closes it is destroyed and the next one is
+        // loaded.
+        AD.Destroy();
+        RequestRegularAD();
     }
 
     private void RequestBanner()
@@ -118,7 +127,6 @@ public class AdManager : MonoBehaviour
         {
             AD.Show();
         }
-        AD.Destroy();
     }
 
     public void OnTapvideo()

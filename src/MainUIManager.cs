@@ -198,8 +198,7 @@ public class MainUIManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The sign-in callback only toggles the failure notice. The leaderboard is requested right
-    /// after the call, without waiting for the callback.
+    /// The sign-in callback toggles the failure notice, and opens the leaderboard once signed in.
     /// </summary>
     public void LeadBoard()
     {
@@ -209,6 +208,7 @@ public class MainUIManager : MonoBehaviour
             {
                 Debug.Log("Successfully logged in");
                 loginFailed.SetActive(false);
+                Social.ShowLeaderboardUI();
             }
             else
             {
@@ -216,8 +216,6 @@ public class MainUIManager : MonoBehaviour
                 loginFailed.SetActive(true);
             }
         });
-
-        Social.ShowLeaderboardUI();
     }
 
     public void ShowHighScore()

@@ -247,6 +247,8 @@ public class ScoreManager : MonoBehaviour
         PlayerPrefs.SetFloat("Money", PlayerPrefs.GetFloat("Money", 0) - moneyGet + Mathf.Ceil(moneyGet * 1.5f));
         PlayerPrefs.Save();
         moneyGet = Mathf.Ceil(moneyGet * 1.5f);
+        // A count-up still pending or running gives way to this one, so only one adds the coins.
+        CancelInvoke("GetMoneyEffect");
         GetMoneyEffect();
     }
 }

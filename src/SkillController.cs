@@ -124,6 +124,8 @@ public class SkillController : MonoBehaviour
             // scaled delta shrinks in slow motion.
             Time.timeScale += (1f / bulletTimeSkill.bulletTime) * Time.unscaledDeltaTime;
             Time.timeScale = Mathf.Clamp(Time.timeScale, 0f, 1f);
+            // The physics step eases back with it, to 0.02 s at normal speed.
+            Time.fixedDeltaTime = Time.timeScale * .02f;
         }
     }
 

@@ -42,8 +42,9 @@ public class SkillUIEffect : MonoBehaviour
 
     public void EnergyFull()
     {
-        // Not parented, so it stays in place if this object moves, and each call replaces the only
-        // reference.
+        // Not parented, so it stays in place if this object moves. An earlier effect is removed
+        // first, as the new one takes its only reference.
+        RemoveenergyCharge();
         energyeffect = Instantiate(energyFullEffect, transform.position, Quaternion.identity);
     }
 

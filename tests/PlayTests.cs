@@ -241,7 +241,9 @@ public class PlayTests
         Assert.Equal("014", Text("textMoney"));
         Assert.Equal(14f, PlayerPrefs.GetFloat("Money", 0f));
         Assert.Equal("014", Text("textPlayerMoney"));
-        Assert.Contains("full-screen ad shown", Play.Output(AdManager.Instance.OnclickshowAd));
+        // The full-screen ad is loaded again when it closes, so the next tap shows one too.
+        for (int i = 0; i < 2; i++)
+            Assert.Contains("full-screen ad shown", Play.Output(AdManager.Instance.OnclickshowAd));
     }
 
     [Fact]
@@ -304,6 +306,8 @@ public class PlayTests
         Play.Wait(Program.Frame);
         Assert.Equal(0, Count("LastingEffect(Clone)"));
         effect.EnergyFull();
+        effect.EnergyFull();
+        Play.Wait(Program.Frame);
         Assert.Equal(1, Count("LastingEffect(Clone)"));
         effect.RemoveenergyCharge();
         Play.Wait(1.1f);
@@ -356,6 +360,7 @@ public class PlayTests
         Assert.InRange(Time.timeScale, 0.4f, 0.6f);
         Play.Wait(1.5f);
         Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(0.02f, Time.fixedDeltaTime, 5);
 
         // A second cast before the first one's reset still eases all the way back.
         skills.UpdateEnergy(30);

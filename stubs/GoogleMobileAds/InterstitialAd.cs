@@ -1,10 +1,14 @@
 // Stand-in for Google Mobile Ads' InterstitialAd (GoogleMobileAds.Api): a load succeeds at once;
-// Show plays the full-screen ad.
+// Show plays the full-screen ad and closes it, and the ad must be loaded again.
+using System;
+
 namespace GoogleMobileAds.Api
 {
     public class InterstitialAd
     {
         bool loaded;
+
+        public event EventHandler<EventArgs> OnAdClosed;
 
         public InterstitialAd(string adUnitId)
         {
@@ -22,7 +26,10 @@ namespace GoogleMobileAds.Api
 
         public void Show()
         {
+            loaded = false;
             UnityEngine.Debug.Log("[ads] full-screen ad shown");
+            if (OnAdClosed != null)
+                OnAdClosed(this, EventArgs.Empty);
         }
 
         public void Destroy()
