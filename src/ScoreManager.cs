@@ -22,7 +22,7 @@ public class ScoreManager : MonoBehaviour
 
     // Score
     protected static int score;
-    protected static int normalHighScore;
+    protected static int highScore;
     protected float getMoney;
     protected static float moneySkill;
     protected float playerMoney;
@@ -77,21 +77,21 @@ public class ScoreManager : MonoBehaviour
         {
             // Normal adds no multiplier, so its bonus label is hidden.
             levelBonus = 1f;
-            normalHighScore = PlayerPrefs.GetInt("NormalHighScore", 0);
+            highScore = PlayerPrefs.GetInt("NormalHighScore", 0);
             textLevelBonus.gameObject.SetActive(false);
         }
         else if (currentScene.Equals(CurrentScene.hard))
         {
             levelBonus = 1.5f;
-            normalHighScore = PlayerPrefs.GetInt("HardHighScore", 0);
+            highScore = PlayerPrefs.GetInt("HardHighScore", 0);
         }
         else if (currentScene.Equals(CurrentScene.challenge))
         {
             levelBonus = 2f;
-            normalHighScore = PlayerPrefs.GetInt("ChallengeHighScore", 0);
+            highScore = PlayerPrefs.GetInt("ChallengeHighScore", 0);
         }
-        textGameHighScore.text = normalHighScore.ToString("000");
-        textResultHighScore.text = normalHighScore.ToString("000");
+        textGameHighScore.text = highScore.ToString("000");
+        textResultHighScore.text = highScore.ToString("000");
 
         // 獲得玩家金幣
         playerMoney = PlayerPrefs.GetFloat("Money", 0);
@@ -131,23 +131,23 @@ public class ScoreManager : MonoBehaviour
         textResultScore.text = score.ToString("000");
 
         // Update High Score
-        if (score >= normalHighScore)
+        if (score >= highScore)
         {
             Debug.Log("New!");
-            normalHighScore = score;
+            highScore = score;
             if (currentScene.Equals(CurrentScene.normal))
             {
-                PlayerPrefs.SetInt("NormalHighScore", normalHighScore);
+                PlayerPrefs.SetInt("NormalHighScore", highScore);
                 PlayerPrefs.Save();
             }
             else if (currentScene.Equals(CurrentScene.hard))
             {
-                PlayerPrefs.SetInt("HardHighScore", normalHighScore);
+                PlayerPrefs.SetInt("HardHighScore", highScore);
                 PlayerPrefs.Save();
             }
             else if (currentScene.Equals(CurrentScene.challenge))
             {
-                 PlayerPrefs.SetInt("ChallengeHighScore", normalHighScore);
+                 PlayerPrefs.SetInt("ChallengeHighScore", highScore);
                  PlayerPrefs.Save();
             }
 
@@ -156,19 +156,19 @@ public class ScoreManager : MonoBehaviour
             {
                 if (currentScene.Equals(CurrentScene.normal))
                 {
-                     Social.ReportScore(normalHighScore, "YOUR_NORMAL_LEADERBOARD_ID", (bool success) =>
+                     Social.ReportScore(highScore, "YOUR_NORMAL_LEADERBOARD_ID", (bool success) =>
                      {
                      });
                 }
                 else if (currentScene.Equals(CurrentScene.hard))
                 {
-				    Social.ReportScore(normalHighScore, "YOUR_HARD_LEADERBOARD_ID", (bool success) =>
+				    Social.ReportScore(highScore, "YOUR_HARD_LEADERBOARD_ID", (bool success) =>
 				    {
 				    });
                 }
                 else if (currentScene.Equals(CurrentScene.challenge))
                 {
-				    Social.ReportScore(normalHighScore, "YOUR_CHALLENGE_LEADERBOARD_ID", (bool success) =>
+				    Social.ReportScore(highScore, "YOUR_CHALLENGE_LEADERBOARD_ID", (bool success) =>
 				    {
 				    });
                 }
