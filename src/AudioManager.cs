@@ -41,7 +41,7 @@ public class AudioManager : MonoBehaviour
     public void PlaySound(string name)
     {
         // The name must match exactly; with duplicate names the first entry wins.
-        SoundData s = Array.Find(soundDatas, SoundData => SoundData.name == name);
+        SoundData s = Array.Find(soundDatas, sound => sound.name == name);
         if (s == null)
         {
             Debug.LogWarning("SoundData:" + name + "not Found");
@@ -54,7 +54,7 @@ public class AudioManager : MonoBehaviour
     //Stop Music
     public void StopMusic(string name)
     {
-        SoundData s = Array.Find(soundDatas, SoundData => SoundData.name == name);
+        SoundData s = Array.Find(soundDatas, sound => sound.name == name);
         if(s == null)
         {
             Debug.LogWarning("SoundData:" + name + "not Found");
@@ -67,7 +67,7 @@ public class AudioManager : MonoBehaviour
     //Random pitch
     public void PlayRandomPitchSound(string name)
     {
-        SoundData s = Array.Find(soundDatas, SoundData => SoundData.name == name);
+        SoundData s = Array.Find(soundDatas, sound => sound.name == name);
         if (s == null)
         {
             Debug.LogWarning("SoundData:" + name + "not Found");
