@@ -193,10 +193,10 @@ public class SkillController : MonoBehaviour
         {
             // Example: energy 25 with max 50 fills half the circle. Against a cost of 20 the ratio
             // is 1.25, and Image clamps fillAmount to 1.
-            energyCircle.GetComponent<Image>().fillAmount = (float)energy / (float)maxEnergy;
-            btnExposion.GetComponent<Image>().fillAmount = (float)energy / (float)energyRequestExplosion.energyRequest;
-            btnBulletTime.GetComponent<Image>().fillAmount = (float)energy / (float)energyRequestBulletTime.energyRequest;
-            btnColorBlack.GetComponent<Image>().fillAmount = (float)energy / (float)energyRequestsColorBlack.energyRequest;
+            energyCircle.GetComponent<Image>().fillAmount = (float)energy / maxEnergy;
+            btnExposion.GetComponent<Image>().fillAmount = (float)energy / energyRequestExplosion.energyRequest;
+            btnBulletTime.GetComponent<Image>().fillAmount = (float)energy / energyRequestBulletTime.energyRequest;
+            btnColorBlack.GetComponent<Image>().fillAmount = (float)energy / energyRequestsColorBlack.energyRequest;
         }
         // The full-bar effect appears only when energy equals maxEnergy exactly. Any other value
         // removes the effect.
