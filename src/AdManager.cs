@@ -105,8 +105,6 @@ public class AdManager : MonoBehaviour
 
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
-        string type = args.Type;
-        double amount = args.Amount;
         MonoBehaviour.print(
             "HandleRewardBasedVideoRewarded event received for ");
         // Granting the reward resumes the round, so the continue happens only after a video has

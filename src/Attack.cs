@@ -47,13 +47,11 @@ public class Attack : MonoBehaviour
         //Create Random Color Range
         int i = Random.Range(0, 5);
 
-        Color c = GetComponentInChildren<SpriteRenderer>().color;
         switch (i)
         {
             case 0:
                 currentColor = "Red";
                 sr.color = colorRed;
-                c = colorRed;
                 // The tag strings must match Defenser's colour names and exist in the project tag
                 // list, because hits are decided by comparing tags.
                 transform.tag = "Red";
@@ -62,28 +60,24 @@ public class Attack : MonoBehaviour
             case 1:
                 currentColor = "Yellow";
                 sr.color = colorYellow;
-                c = colorYellow;
                 transform.tag = "Yellow";
 
                 break;
             case 2:
                 currentColor = "Green";
                 sr.color = colorGreen;
-                c = colorGreen;
                 transform.tag = "Green";
 
                 break;
             case 3:
                 currentColor = "Blue";
                 sr.color = colorBlue;
-                c = colorBlue;
                 transform.tag = "Blue";
 
                 break;
             case 4:
                 currentColor = "Purple";
                 sr.color = colorPurple;
-                c = colorPurple;
                 transform.tag = "Purple";
 
                 break;

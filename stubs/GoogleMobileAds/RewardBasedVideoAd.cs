@@ -36,7 +36,7 @@ namespace GoogleMobileAds.Api
             loaded = false;
             UnityEngine.Debug.Log("[ads] rewarded video played to its end");
             if (OnAdRewarded != null)
-                OnAdRewarded(this, new Reward { Type = "Reward", Amount = 1 });
+                OnAdRewarded(this, new Reward());
             if (OnAdClosed != null)
                 OnAdClosed(this, EventArgs.Empty);
         }

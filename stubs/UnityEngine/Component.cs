@@ -26,10 +26,5 @@ namespace UnityEngine
         {
             return gameObject.GetComponent<T>();
         }
-
-        public T GetComponentInChildren<T>()
-        {
-            return gameObject.GetComponentInChildren<T>();
-        }
     }
 }

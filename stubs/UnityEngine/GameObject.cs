@@ -86,17 +86,6 @@ namespace UnityEngine
             return components.OfType<T>().ToArray();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            T found = GetComponent<T>();
-            foreach (Transform child in transform.children)
-            {
-                if (found == null && child.gameObject.activeInHierarchy)
-                    found = child.gameObject.GetComponentInChildren<T>();
-            }
-            return found;
-        }
-
         /// <summary>
         /// Calls the named method, of any access, on each component that has it.
         /// </summary>
