@@ -238,18 +238,18 @@ public class SkillUIManager : MonoBehaviour {
     /// </summary>
     public void UpdateUISign()
     {
-        textMoneyBonus.text = moneyBonusSkill.upgradeMoney.ToString(string.Empty);
-        textdefenser01.text = defenserSize01Skill.upgradeMoney.ToString(string.Empty);
-        textdefenser02.text = defenserSize02Skill.upgradeMoney.ToString(string.Empty);
-        textdefenser03.text = defenserSize03Skill.upgradeMoney.ToString(string.Empty);
-        textdefenser04.text = defenserSize04Skill.upgradeMoney.ToString(string.Empty);
-        textdefenser05.text = defenserSize05Skill.upgradeMoney.ToString(string.Empty);
-        textExplosion.text = explosionSKill.upgradeMoney.ToString(string.Empty);
-        textExplosionEnergy.text = energyRequestExplosion.upgradeMoney.ToString(string.Empty);
-        textBulletTime.text = bulletTimeSkill.upgradeMoney.ToString(string.Empty);
-        textBulletTimeEnergy.text = energyRequestBulletTime.upgradeMoney.ToString(string.Empty);
-        textColorBlack.text = colorBlackSkill.upgradeMoney.ToString(string.Empty);
-        textColorBlackEnergy.text = energyRequestsColorBlack.upgradeMoney.ToString(string.Empty);
+        textMoneyBonus.text = moneyBonusSkill.upgradeMoney.ToString();
+        textdefenser01.text = defenserSize01Skill.upgradeMoney.ToString();
+        textdefenser02.text = defenserSize02Skill.upgradeMoney.ToString();
+        textdefenser03.text = defenserSize03Skill.upgradeMoney.ToString();
+        textdefenser04.text = defenserSize04Skill.upgradeMoney.ToString();
+        textdefenser05.text = defenserSize05Skill.upgradeMoney.ToString();
+        textExplosion.text = explosionSKill.upgradeMoney.ToString();
+        textExplosionEnergy.text = energyRequestExplosion.upgradeMoney.ToString();
+        textBulletTime.text = bulletTimeSkill.upgradeMoney.ToString();
+        textBulletTimeEnergy.text = energyRequestBulletTime.upgradeMoney.ToString();
+        textColorBlack.text = colorBlackSkill.upgradeMoney.ToString();
+        textColorBlackEnergy.text = energyRequestsColorBlack.upgradeMoney.ToString();
 
 
         textMoneyBonusDe.text = moneyBonusSD;
