@@ -46,7 +46,7 @@ public class MenuSetting : MonoBehaviour
         // means sound is on, while toggle isOn means muted.
         currentSoundVol = PlayerPrefs.GetFloat("SoundVolume", 5);
         soundOn = PlayerPrefs.GetInt("SoundOn", 0);
-        soundMute = soundOn == 0 ? soundMute = true : soundMute = false;
+        soundMute = soundOn == 0;
 
         SetMute();
         isStart = false;
